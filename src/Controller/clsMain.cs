@@ -152,18 +152,18 @@ namespace El_Terminali_Sys.Controller
             bool bReturn = false;
             try
             {
-                #region BRILETIA_PARAMS
+                #region CNR_PARAMS
                 // The existence checks match by name in sys.objects only, so any object of any
                 // type that has the same name counts as present and stops the CREATE.
-                strSorgu += "IF((SELECT COUNT(*) FROM sys.objects WHERE name = 'BRILETIA_PARAMS')=0) \n"
+                strSorgu += "IF((SELECT COUNT(*) FROM sys.objects WHERE name = 'CNR_PARAMS')=0) \n"
                             + " BEGIN \n"
-                            + "  CREATE TABLE [dbo].[BRILETIA_PARAMS](\n"
+                            + "  CREATE TABLE [dbo].[CNR_PARAMS](\n"
                             + "     [LOGICALREF] [int] IDENTITY(1,1) NOT NULL,\n"
                             + "     [USER_REF] [int] NULL,\n"
                             + "     [PARAM_MODUL] [int] NULL,\n"
                             + "     [PARAM_ID] [int] NULL,\n"
                             + "     [PARAM_VALUE] [nvarchar](max) NULL,\n"
-                            + "  CONSTRAINT [PK_BRILETIA_PARAMS] PRIMARY KEY CLUSTERED \n"
+                            + "  CONSTRAINT [PK_CNR_PARAMS] PRIMARY KEY CLUSTERED \n"
                             + " (\n"
                             + "     [LOGICALREF] ASC\n"
                             + " ))\n"
@@ -500,7 +500,7 @@ namespace El_Terminali_Sys.Controller
                         + "         (SELECT CODE FROM " + cLogo.UNITSETL + " UNITSETL WHERE UNITSETL.LOGICALREF = UOMREF) UNITSETL_CODE,\n"
                         + "         (SELECT CODE FROM " + cLogo.UNITSETL + " UNITSETL WHERE UNITSETL.LOGICALREF = PRO_UOMREF) PRO_UNITSETL_CODE\n"
                         + "     FROM \n"
-                        + "         BRILETIA_" + FirmNo + "_PRO_LIST";
+                        + "         BRILETIA_" + FirmNo + "_ELT_PRO_LIST";
             return cDatabase.ExecuteDataTable(strSorgu);
         }
 
@@ -511,7 +511,7 @@ namespace El_Terminali_Sys.Controller
         /// </summary>
         public bool SetItemProList(DataTable dtList)
         {
-            cDatabase.ExecuteResult("DELETE FROM BRILETIA_" + FirmNo + "_PRO_LIST");
+            cDatabase.ExecuteResult("DELETE FROM BRILETIA_" + FirmNo + "_ELT_PRO_LIST");
 
             foreach (DataRow dr in dtList.Rows)
             {
@@ -524,7 +524,7 @@ namespace El_Terminali_Sys.Controller
                 // Values are written with the invariant culture, and the doubles with "R", so the
                 // decimal separator is always a point and the value round-trips. With a Turkish
                 // culture the separator would be a comma, which breaks the VALUES list.
-                strSorgu = "INSERT INTO BRILETIA_" + FirmNo + "_PRO_LIST \n"
+                strSorgu = "INSERT INTO BRILETIA_" + FirmNo + "_ELT_PRO_LIST \n"
                          +" (ITEM_REF,UOMREF,AMOUNT,PRO_ITEM_REF,PRO_UOMREF,PRO_AMOUNT)\n"
                          +" VALUES\n"
                          + " (" + ITEM_REF.ToString(CultureInfo.InvariantCulture) + "," + UNITSET_UOMREF.ToString() + "," + AMOUNT.ToString("R", CultureInfo.InvariantCulture) + ",\n" 
@@ -685,7 +685,7 @@ namespace El_Terminali_Sys.Controller
 						+"								INNER JOIN " + cLogo.CAPIWHOUSE + " CAPIWHOUSE ON CAPIWHOUSE.NR = STFICHE.SOURCEINDEX AND CAPIWHOUSE.FIRMNR = " + FirmNo + "\r\n"
 						+"								LEFT JOIN " + cLogo.SLSMAN + " SLSMAN ON SLSMAN.LOGICALREF = STFICHE.SALESMANREF AND SLSMAN.FIRMNR IN (-1," + FirmNo + ")\r\n"
 						+"							WHERE\r\n"
-						+"								STFICHE.LOGICALREF = (SELECT TOP 1 LOGICALREF FROM " + cLogo.STFICHE + " WHERE TRCODE = 8)\r\n"
+						+"								STFICHE.LOGICALREF = " + dStFicheRef + "\r\n"
 						+"								AND STFICHE.TRCODE = 8\r\n"
 						+"								AND STLINE.LINETYPE = 0\r\n"
 						+"								AND STLINE.CANCELLED = 0 ";
@@ -773,7 +773,7 @@ namespace El_Terminali_Sys.Controller
 						+"								INNER JOIN " + cLogo.CAPIWHOUSE + " CAPIWHOUSE ON CAPIWHOUSE.NR = INVOICE.SOURCEINDEX AND CAPIWHOUSE.FIRMNR = " + FirmNo + "\r\n"
 						+"								LEFT JOIN " + cLogo.SLSMAN + " SLSMAN ON SLSMAN.LOGICALREF = INVOICE.SALESMANREF AND SLSMAN.FIRMNR IN (-1," + FirmNo + ")\r\n"
 						+"							WHERE\r\n"
-						+"								INVOICE.LOGICALREF = (SELECT TOP 1 LOGICALREF FROM " + cLogo.INVOICE + " WHERE TRCODE = 8)\r\n"
+						+"								INVOICE.LOGICALREF = " + dStFicheRef + "\r\n"
 						+"								AND INVOICE.TRCODE = 8\r\n"
 						+"								AND STLINE.LINETYPE = 0\r\n"
 						+"								AND STLINE.CANCELLED = 0 ";
