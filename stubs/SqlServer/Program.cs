@@ -121,7 +121,7 @@ class TdsOturum
             foreach (object sonuc in motor.Calistir(sql))
             {
                 if (sonuc is Tablo t) y.Tablo(t);
-                else y.Bitti(0x11, (int)sonuc);
+                else y.Bitti(0x11, (int)sonuc, 0xC3);
             }
             y.Bitti(0, 0);
             return y.Dizi();
@@ -177,9 +177,10 @@ class Yazici
         BMetin(yeni); BMetin(eski);
     }
 
-    public void Bitti(int durum, long sayi)
+    /// <summary>DONE; SqlClient counts the rows of a statement other than SELECT (0xC1) as affected.</summary>
+    public void Bitti(int durum, long sayi, int komut = 0xC1)
     {
-        B(0xFD); U16(durum); U16(0xC1); Baytlar(BitConverter.GetBytes(sayi));
+        B(0xFD); U16(durum); U16(komut); Baytlar(BitConverter.GetBytes(sayi));
     }
 
     /// <summary>
