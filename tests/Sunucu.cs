@@ -39,7 +39,7 @@ namespace El_Terminali_Sys.Tests
             string konfig = new DirectoryInfo(Klasor.TrimEnd('/', '\\')).Parent.Name;
             string sunucu = Path.Combine(kok, "stubs", "SqlServer", "bin", konfig, "net10.0", "SqlServer.dll");
             surec = Process.Start(new ProcessStartInfo("dotnet", "\"" + sunucu + "\" " + Port + " \"" + dosya + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            surec.StandardOutput.ReadLine();
+            Assert.NotNull(surec.StandardOutput.ReadLine());
 
             AyarYaz(Port);
             Assert.True(cMain.Init(new Label()));
