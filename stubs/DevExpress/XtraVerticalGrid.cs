@@ -129,7 +129,7 @@ namespace DevExpress.XtraVerticalGrid
     public class PropertyDescriptionControl : Panel
     {
         private PropertyGridControl grid;
-        private readonly Label aciklama = new Label { Dock = DockStyle.Fill };
+        private readonly Label aciklama = new Label { Dock = DockStyle.Fill, UseMnemonic = false };
 
         public PropertyDescriptionControl()
         {

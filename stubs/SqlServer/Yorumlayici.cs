@@ -182,40 +182,17 @@ class Yorumlayici
         }
         if (a is string) a = Sayiya(a, b);
         if (b is string) b = Sayiya(b, a);
-        if (a is double || b is double)
-        {
-            double x = Convert.ToDouble(a, Inv), y = Convert.ToDouble(b, Inv);
-            switch (islem)
-            {
-                case BinaryExpressionType.Add: return x + y;
-                case BinaryExpressionType.Subtract: return x - y;
-                case BinaryExpressionType.Multiply: return x * y;
-                case BinaryExpressionType.Divide: return x / y;
-                default: return x % y;
-            }
-        }
-        if (a is decimal || b is decimal)
-        {
-            decimal x = Convert.ToDecimal(a, Inv), y = Convert.ToDecimal(b, Inv);
-            switch (islem)
-            {
-                case BinaryExpressionType.Add: return x + y;
-                case BinaryExpressionType.Subtract: return x - y;
-                case BinaryExpressionType.Multiply: return x * y;
-                case BinaryExpressionType.Divide: return x / y;
-                default: return x % y;
-            }
-        }
-        long m = (long)a, n = (long)b;
+        Type genis = a is double || b is double ? typeof(double) : a is decimal || b is decimal ? typeof(decimal) : typeof(long);
+        dynamic x = Convert.ChangeType(a, genis, Inv), y = Convert.ChangeType(b, genis, Inv);
         switch (islem)
         {
-            case BinaryExpressionType.Add: return m + n;
-            case BinaryExpressionType.Subtract: return m - n;
-            case BinaryExpressionType.Multiply: return m * n;
+            case BinaryExpressionType.Add: return x + y;
+            case BinaryExpressionType.Subtract: return x - y;
+            case BinaryExpressionType.Multiply: return x * y;
             case BinaryExpressionType.Divide:
-                if (n == 0) throw new Exception("Divide by zero error encountered.");
-                return m / n;
-            default: return m % n;
+                if (y == 0) throw new Exception("Divide by zero error encountered.");
+                return x / y;
+            default: return x % y;
         }
     }
 
