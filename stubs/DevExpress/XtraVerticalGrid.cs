@@ -72,7 +72,6 @@ namespace DevExpress.XtraVerticalGrid
                 foreach (IGrouping<string, PropertyDescriptor> grup in gruplar)
                 {
                     BaseRow kategori = new BaseRow { Name = "category" + grup.Key.Replace(' ', '_') };
-                    kategori.Properties.Caption = grup.Key;
                     Rows.Add(kategori);
                     Label baslik = new Label { Text = grup.Key, UseMnemonic = false, Dock = DockStyle.Fill, AutoSize = true, BackColor = SystemColors.ControlDark, Font = new Font(Font, FontStyle.Bold) };
                     tablo.Controls.Add(baslik, 0, tablo.RowCount);
@@ -89,8 +88,6 @@ namespace DevExpress.XtraVerticalGrid
         private void SatirEkle(BaseRow kategori, PropertyDescriptor alan)
         {
             BaseRow satir = new BaseRow { Name = "row" + alan.Name, Descriptor = alan, Index = tablo.RowCount++ };
-            satir.Properties.Caption = alan.DisplayName;
-            satir.Properties.FieldName = alan.Name;
             satir.Properties.Changed = () => EditorKur(satir);
             kategori.ChildRows.Add(satir);
             Label etiket = new Label { Text = alan.DisplayName, UseMnemonic = false, Dock = DockStyle.Fill, AutoSize = true };
@@ -165,9 +162,6 @@ namespace DevExpress.XtraVerticalGrid.Rows
     {
         private RepositoryItem rowEdit;
         internal Action Changed;
-
-        public string Caption { get; set; }
-        public string FieldName { get; set; }
 
         public RepositoryItem RowEdit
         {

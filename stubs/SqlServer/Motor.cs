@@ -1,7 +1,6 @@
 // Stand-in for SQL Server: runs T-SQL batches over a SQLite file. Statements on tables are parsed
 // with ScriptDom and handed to SQLite in its own dialect; IF, BEGIN/END and EXEC('...') are run
 // here; CREATE FUNCTION is kept in the file and its body is run by Yorumlayici when SQLite calls it.
-using System.Globalization;
 using System.Text;
 using Microsoft.Data.Sqlite;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
@@ -16,7 +15,6 @@ class Tablo
 class Motor
 {
     readonly SqliteConnection db;
-    readonly Dictionary<string, CreateFunctionStatement> fonksiyonlar = new Dictionary<string, CreateFunctionStatement>(StringComparer.OrdinalIgnoreCase);
     List<object> sonuclar;
 
     public Motor(string dosya)
@@ -121,7 +119,6 @@ class Motor
 
     void FonksiyonKaydet(CreateFunctionStatement fonksiyon)
     {
-        fonksiyonlar[fonksiyon.Name.BaseIdentifier.Value] = fonksiyon;
         db.CreateFunction(fonksiyon.Name.BaseIdentifier.Value, (object[] degerler) => new Yorumlayici().Cagir(fonksiyon, degerler));
     }
 
