@@ -179,6 +179,12 @@ namespace El_Terminali_Sys.Tests
             Assert.Equal("KOLI", dr["UNITSETL_CODE"]);
             Assert.Equal("KG", dr["PRO_UNITSETL_CODE"]);
             Assert.Equal(0.75, Convert.ToDouble(dr["PRO_AMOUNT"]));
+
+            // KG is not in the unit set of item 1: nothing is written and the stored list stays.
+            dtListe.Rows.Clear();
+            dtListe.Rows.Add(1, "KG", 1, 2, "KG", 1);
+            Assert.ThrowsAny<IndexOutOfRangeException>(() => cMain.SetItemProList(dtListe));
+            Assert.Equal(102, Convert.ToInt32(cMain.GetItemProList().Rows.Cast<DataRow>().Single()["UOMREF"]));
         }
 
         [Fact]

@@ -94,7 +94,8 @@ namespace El_Terminali_Sys.Controller
 
                 lblBilgi.Text = "Tablolar Kontrol Ediliyor...";
                 Application.DoEvents();
-                TablolariOlustur();
+                if (!TablolariOlustur())
+                    throw new Exception("Tablo Hatası!");
 
                 lblBilgi.Text = "Versiyon Kontrolü Yapılıyor...";
                 Application.DoEvents();
@@ -505,13 +506,14 @@ namespace El_Terminali_Sys.Controller
         }
 
         /// <summary>
-        /// Replaces the whole list: every existing row is deleted first, then each row of dtList is
-        /// inserted on its own. The unit refs are looked up again from the unit code and the item,
-        /// so each code has to exist in that item's unit set, or GetUnitRef throws.
+        /// Replaces the whole list: the delete of every existing row and the insert of each row of
+        /// dtList go to the server as one batch once all rows are built. The unit refs are looked up
+        /// again from the unit code and the item, so each code has to exist in that item's unit
+        /// set, or GetUnitRef throws and the stored list stays as it was.
         /// </summary>
         public bool SetItemProList(DataTable dtList)
         {
-            cDatabase.ExecuteResult("DELETE FROM BRILETIA_" + FirmNo + "_ELT_PRO_LIST");
+            string strListe = "DELETE FROM BRILETIA_" + FirmNo + "_ELT_PRO_LIST \n";
 
             foreach (DataRow dr in dtList.Rows)
             {
@@ -529,8 +531,9 @@ namespace El_Terminali_Sys.Controller
                          +" VALUES\n"
                          + " (" + ITEM_REF.ToString(CultureInfo.InvariantCulture) + "," + UNITSET_UOMREF.ToString() + "," + AMOUNT.ToString("R", CultureInfo.InvariantCulture) + ",\n" 
                          +PRO_ITEM_REF.ToString(CultureInfo.InvariantCulture)+ "," + PRO_UOMREF.ToString() + ","+ PRO_AMOUNT.ToString("R", CultureInfo.InvariantCulture) +")";
-                cDatabase.ExecuteResult(strSorgu);
+                strListe += strSorgu + " \n";
             }
+            cDatabase.ExecuteResult(strListe);
             return true;
         }
 

@@ -215,10 +215,10 @@ namespace El_Terminali_Sys.View
             
 
 
-            // Property descriptors are read before the object is assigned so the category and row
+            // Property descriptors are read after the object is assigned so the category and row
             // names below exist when they are looked up.
-            pgcOrtakParameters.RetrieveFields();  // Looks up all property descriptors of an object's properties.
             pgcOrtakParameters.SelectedObject = cOrtakParams;
+            pgcOrtakParameters.RetrieveFields();  // Looks up all property descriptors of an object's properties.
 
 
             // Row lookups go by generated names of the form category<Region> and row<Property>;

@@ -48,7 +48,7 @@ namespace DevExpress.XtraVerticalGrid
         public object SelectedObject
         {
             get { return secili; }
-            set { secili = value; RetrieveFields(); }
+            set { secili = value; }
         }
 
         public void BeginInit() { }
