@@ -700,7 +700,7 @@ namespace El_Terminali_Sys.Controller
         /// joined through STLINE.INVOICEREF. Discount and balance are built the same way, and
         /// NETTOTAL_TEXT needs BRILETIA_NUMBERTOTEXT to exist.
         /// </summary>
-        public DataTable GetInvoiceInfo(int dStFicheRef)
+        public DataTable GetInvoiceInfo(int dInvoiceRef)
         {
             strSorgu = "SELECT \r\n"
 						+"								INVOICE.LOGICALREF INVOICE_REF,\r\n"
@@ -776,7 +776,7 @@ namespace El_Terminali_Sys.Controller
 						+"								INNER JOIN " + cLogo.CAPIWHOUSE + " CAPIWHOUSE ON CAPIWHOUSE.NR = INVOICE.SOURCEINDEX AND CAPIWHOUSE.FIRMNR = " + FirmNo + "\r\n"
 						+"								LEFT JOIN " + cLogo.SLSMAN + " SLSMAN ON SLSMAN.LOGICALREF = INVOICE.SALESMANREF AND SLSMAN.FIRMNR IN (-1," + FirmNo + ")\r\n"
 						+"							WHERE\r\n"
-						+"								INVOICE.LOGICALREF = " + dStFicheRef + "\r\n"
+						+"								INVOICE.LOGICALREF = " + dInvoiceRef + "\r\n"
 						+"								AND INVOICE.TRCODE = 8\r\n"
 						+"								AND STLINE.LINETYPE = 0\r\n"
 						+"								AND STLINE.CANCELLED = 0 ";

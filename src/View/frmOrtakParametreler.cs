@@ -43,8 +43,7 @@ namespace El_Terminali_Sys.View
         private void OrtakYetkiYukle()
         {
             #region Sistem_Parametreleri
-            String Parameters = "";
-            Parameters = cMain.cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cMain.cLogo.FirmDbName + "..CNR_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 1 AND PARAM_ID=1"); //Logo CFG Dosyası
+            String Parameters = cMain.cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cMain.cLogo.FirmDbName + "..CNR_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 1 AND PARAM_ID=1"); //Logo CFG Dosyası
             // A null result leaves the value that Init set, so a key with no row keeps its default
             // instead of being cleared.
             if (Parameters != null)
@@ -207,9 +206,8 @@ namespace El_Terminali_Sys.View
             #endregion
 
             
-            // Alphabetical sorting is always used, because this flag is fixed to true.
-            bool sort = true;
-            pgcOrtakParameters.OptionsBehavior.PropertySort = sort ? DevExpress.XtraVerticalGrid.PropertySort.Alphabetical : DevExpress.XtraVerticalGrid.PropertySort.NoSort;
+            // Categories and rows are always sorted alphabetically.
+            pgcOrtakParameters.OptionsBehavior.PropertySort = DevExpress.XtraVerticalGrid.PropertySort.Alphabetical;
 
             pgcOrtakParameters.Refresh();
             
